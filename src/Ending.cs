@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Ending : MonoBehaviour
+{
+   public void BackToMenu()
+   {
+      SceneManager.LoadScene("MenuGato");
+   }
+}

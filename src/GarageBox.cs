@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GarageBox : MonoBehaviour
+{
+    public GarageInteracts script;
+
+    public void AnimationDone()
+    {
+        script.boxDone = true;
+    }
+}
