@@ -19,6 +19,8 @@ public class Electrical : MonoBehaviour
 
     public IEnumerator UseBox()
     {
+        script.interacting = false;
+        script.interactAnim = false;
         if(script.usedKey == true)
         {
             script.usedKey = false;

@@ -10,6 +10,7 @@ public class Key : MonoBehaviour
     public void KeyDone()
     {
         script.keyDone = true;
+        script.gotKey = true;
         inputHandler.hasKey = true;
     }
 }
