@@ -182,7 +182,7 @@ public static partial class Game
         Wire(humanControler, "humanSprite", human, "humanAnim", human, "humanSpeed", 2f, "pcPoint", Make("PC Point", 4, 5), "stairsDown", top.transform.GetChild(0), "stairsUp", top.transform.GetChild(1),
             "wallSwitch", Make("Switch Point", 4, 10), "ladderDown", ladder.transform.GetChild(0), "ladderUp", ladder.transform.GetChild(1), "elecBox", Make("Electrical Point", 6, 15),
             "humanStairs", humanStairs, "script", stool, "switchAnim", lightSwitch, "pcAnim", pc, "pcScript", pc, "ladderAnim", ladder);
-        Wire(handler, "player", player, "playerSprite", player, "playerAnimator", player, "mainCamera", camera, "playerSpeed", 5f, "manager", input, "garage", box, "stools", stool, "pc", pc);
+        Wire(handler, "player", player, "playerSprite", player, "playerAnimator", player, "mainCamera", camera, "playerSpeed", 5f, "clickPosition", new Vector2(-17, 0), "manager", input, "garage", box, "stools", stool, "pc", pc);
         Wire(manager, "script", input, "stairsBottom", bottom, "stairsTop", top, "garageDoor", door, "garage", box, "car", car, "roofStools", stool, "ladder", ladder, "pc", pc, "elec", elec);
     }
 
