@@ -44,17 +44,19 @@ public class StreetTests
         Play.Commands("hover 5 2");
         Assert.Equal("Off", Play.Get<SpriteResolver>("Arrow To Street").GetLabel());
         Play.Commands("click 9 2", "wait 2");
-        Assert.Equal(2, Handler.currentFloor);
-        Assert.True(Play.Find("Street").activeSelf);
-        Assert.False(Play.Find("Market").activeSelf);
-        Assert.Equal(0, Play.Position("Main Camera").x);
-        Assert.Equal(Play.Position("Street Corner"), Play.Position("Player"));
+        AssertSide(2, "Street", "Market", 0, "Street Corner");
         Play.Commands("click -5 2", "wait 1");
-        Assert.Equal(1, Handler.currentFloor);
-        Assert.True(Play.Find("Market").activeSelf);
-        Assert.False(Play.Find("Street").activeSelf);
-        Assert.Equal(7.22f, Play.Position("Main Camera").x);
-        Assert.Equal(Play.Position("Market Corner"), Play.Position("Player"));
+        AssertSide(1, "Market", "Street", 7.22f, "Market Corner");
+    }
+
+    // The cat has crossed to the shown zone: its floor, the other zone hidden, the camera and corner.
+    private static void AssertSide(int floor, string shown, string hidden, float cameraX, string corner)
+    {
+        Assert.Equal(floor, Handler.currentFloor);
+        Assert.True(Play.Find(shown).activeSelf);
+        Assert.False(Play.Find(hidden).activeSelf);
+        Assert.Equal(cameraX, Play.Position("Main Camera").x);
+        Assert.Equal(Play.Position(corner), Play.Position("Player"));
     }
 
     [Fact]
