@@ -1,5 +1,5 @@
 // The scenes' part of the game: builds MenuGato, Street, House and Ending in code, as loading the
-// Unity scene would (shared/GAME.md, sections 4 and 5). No art: objects are boxes at positions.
+// Unity scene would. No art: objects are boxes at positions.
 // In the street the cat walks at y 0; in the house floor N is at y 5 * (N - 1).
 using System;
 using UnityEngine;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, not Unity itself: the objects, the components and the frame loop
-// that the scripts in src/ run on (shared/GAME.md, sections 1 and 2). The host, example/, builds
-// the scenes and drives the frames through Engine.
+// that the scripts in src/ run on. The host, example/, builds the scenes and drives the frames
+// through Engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
