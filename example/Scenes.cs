@@ -32,7 +32,7 @@ public static partial class Game
         Button("Sair", principal, audio.CancelarBotao, menu.SairDoJogo);
         Button("FecharConfig", config, audio.CancelarBotao, menu.FecharConfig);
         Button("FecharCreditos", creditos, audio.CancelarBotao, menu.FecharCreditos);
-        buttons["VolumeBGM"] = (Make("VolumeBGM", 0, 0, config), audio.VolumeBGM);
+        Button("VolumeBGM", config, audio.VolumeBGM);
     }
 
     private static void Street()
@@ -194,7 +194,7 @@ public static partial class Game
 
     private static void Button(string name, GameObject panel, params Action[] calls)
     {
-        buttons[name] = (Make(name, 0, 0, panel), value => Array.ForEach(calls, call => call()));
+        Button(name, panel, value => Array.ForEach(calls, call => call()));
     }
 
     private static GameObject Source(string name, GameObject parent)
